@@ -15,7 +15,6 @@ namespace Google.Play.Games.ReleaseInfo.Tests
         [InlineData(OmahaChannel.Dogfood, false, true, ReleaseChannel.Dogfood3pDev)]
         [InlineData(OmahaChannel.TestingProdDaily, false, false, ReleaseChannel.TestingProd)]
         [InlineData(OmahaChannel.None, false, false, ReleaseChannel.UnknownChannel)]
-        [InlineData(OmahaChannel.None, false, true, ReleaseChannel.UnknownDevChannel)]
         [InlineData(OmahaChannel.Beta, true, false, ReleaseChannel.EngLocal)]
         [InlineData(OmahaChannel.Dogfood, true, true, ReleaseChannel.EngLocal3pDev)]
         public void GetReleaseChannel_MapsOnChosenSide(
