@@ -38,12 +38,12 @@ namespace Google.Play.Games.ReleaseInfo
                 // or just the two id characters when the version is null or empty.
                 var hash = ComputeCompactHashVersion(omahaAppId, omahaChannelVersion, md5);
 
-                OmahaChannel releaseChannel;
+                OmahaChannel omahaChannel;
                 // The dev flag picks the table, so the same hash can map to different channels in
                 // dev and prod, and a key found only in the other table yields None.
-                if ((isDev ? _versionHashToDevChannel : _versionHashToProdChannel).TryGetValue(hash, out releaseChannel))
+                if ((isDev ? _versionHashToDevChannel : _versionHashToProdChannel).TryGetValue(hash, out omahaChannel))
                 {
-                    return releaseChannel;
+                    return omahaChannel;
                 }
             }
 
