@@ -71,12 +71,12 @@ namespace Google.Play.Games.ReleaseInfo
             public static bool TryGetValue(
                 OmahaChannel channel,
                 out ReleaseChannel releaseChannel,
-                bool is3pdev
+                bool is3pDev
             )
             {
                 // Only the flag picks the table; a channel absent from the chosen one fails even
                 // if the other table lists it.
-                if (!is3pdev)
+                if (!is3pDev)
                 {
                     return _omahaToReleaseChannel.TryGetValue(channel, out releaseChannel);
                 }
