@@ -169,8 +169,7 @@ namespace Google.Play.Games.ReleaseInfo
 
         private static string GetIdHash(string productId, MD5 md5)
         {
-            var idHashBytes = md5.ComputeHash(Encoding.UTF8.GetBytes(productId));
-            var idHash = BitConverter.ToString(idHashBytes);
+            var idHash = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(productId)));
             // Only the final digest byte is kept, giving 256 possible values, so distinct app ids
             // can share a prefix.
             return idHash.Substring(idHash.Length - 2);
